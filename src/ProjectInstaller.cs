@@ -82,9 +82,9 @@ namespace RaldaRo
 			strChk2 = strChk1[1].Split('.');
 			if (strChk2.Length == 1)
 				throw new System.Configuration.Install.InstallException("Error 1030: Not valid Email address provided.");
-			// Only the part after the first dot must be 3 chars long, so "x.com" passes and
-			// "mail.example.com" fails on "example".
-			if (strChk2[1].Length != 3)			
+			// The top-level domain, the part after the last dot, must be 3 chars long, so "x.com"
+			// and "mail.example.com" pass.
+			if (strChk2[strChk2.Length - 1].Length != 3)			
 				throw new System.Configuration.Install.InstallException("Error 1040: Not valid Email address provided.");
 
 			Assembly currAssembly = Assembly.GetExecutingAssembly();
