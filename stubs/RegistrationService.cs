@@ -1,6 +1,6 @@
 // Stand-in for the maker's registration service, <PRITELORWebSite>/Admin/ClientsValidator.asmx,
-// which can't be had here. It answers the proxy's SOAP 1.1 call GetLicenseRecordInstallation and,
-// as a licence server that is not reached, always refuses: it never answers a licence record.
+// which can't be had here. It answers the proxy's SOAP 1.1 call GetLicenseRecordInstallation and, as
+// it stands in for a licence server, always refuses: it never answers a licence record.
 using System;
 using System.IO;
 using System.Net;
