@@ -35,9 +35,9 @@ namespace RaldaRo
 			base.Dispose( disposing );
 		}
 
-		public override void Install(IDictionary stateServer)
+		public override void Install(IDictionary stateSaver)
 		{
-			base.Install(stateServer);
+			base.Install(stateSaver);
 			
 			string sPath = Context.Parameters["Path"];
 			string sEmail = Context.Parameters["Email"];
