@@ -71,20 +71,20 @@ namespace RaldaRo
 			else
 				sEmailNews = "No";
 			
-			string[] strChk1;
-			strChk1 = sEmail.Split('@');
-			if (strChk1.Length == 1)
+			string[] strEmailParts;
+			strEmailParts = sEmail.Split('@');
+			if (strEmailParts.Length == 1)
 				throw new System.Configuration.Install.InstallException("Error 1010: Not valid Email address provided.");
 			// The part before '@' must be 3 to 20 chars long.
-			if (strChk1[0].Length < 3 || strChk1[0].Length > 20)
+			if (strEmailParts[0].Length < 3 || strEmailParts[0].Length > 20)
 				throw new System.Configuration.Install.InstallException("Error 1020: Not valid Email address provided.");
-			string[] strChk2;
-			strChk2 = strChk1[1].Split('.');
-			if (strChk2.Length == 1)
+			string[] strDomainParts;
+			strDomainParts = strEmailParts[1].Split('.');
+			if (strDomainParts.Length == 1)
 				throw new System.Configuration.Install.InstallException("Error 1030: Not valid Email address provided.");
 			// The top-level domain, the part after the last dot, must be 3 chars long, so "x.com"
 			// and "mail.example.com" pass.
-			if (strChk2[strChk2.Length - 1].Length != 3)			
+			if (strDomainParts[strDomainParts.Length - 1].Length != 3)			
 				throw new System.Configuration.Install.InstallException("Error 1040: Not valid Email address provided.");
 
 			Assembly currAssembly = Assembly.GetExecutingAssembly();
