@@ -150,7 +150,7 @@ namespace RaldaRo
 		
 			global::RaldaRo.ClientVer.ClientsValidator objClientsValidator = new global::RaldaRo.ClientVer.ClientsValidator();
 			objClientsValidator.Url = sSite;
-			string ResAsm = "";
+			string strLicenseRecord = "";
 			try
 			{		
 				// Arguments are positional, and the licence info goes in the sHardware slot.
@@ -167,7 +167,7 @@ namespace RaldaRo
 				// Each byte becomes one char unchanged, so 0x41 0x42 gives "AB" and bytes above
 				// 0x7F map to U+0080 to U+00FF rather than being decoded as UTF-8.
 				for (int i=0; i<b.Length; i++)
-					ResAsm = ResAsm + (char)b[i];
+					strLicenseRecord = strLicenseRecord + (char)b[i];
 			}
 			catch(Exception exc)
 			{
@@ -181,7 +181,7 @@ namespace RaldaRo
 				StreamWriter sw = File.CreateText(sPath + "\\PRITELORLicense.lic");
 				sw.WriteLine("Email: " + sEmail);
 				sw.WriteLine("WebCB ID: " + sOrder);
-				sw.WriteLine(ResAsm);
+				sw.WriteLine(strLicenseRecord);
 				sw.Close();
 			}
 			catch(Exception exc)
